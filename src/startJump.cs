@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Jump trigger: makes the player jump and deals 50 damage to ranged enemies that pass through.
+/// </summary>
+public class startJump : MonoBehaviour {
+	
+	public int JumpTriggerID;
+	
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.tag == "Player")
+		{
+			Astrofish Se = (Astrofish)other.GetComponent("Astrofish");
+            Se.Jump(JumpTriggerID);	
+		}
+		if(other.tag == "RangeEnemy")
+		{
+			RangeMeleeAI Se = (RangeMeleeAI)other.GetComponent("RangeMeleeAI");
+            // Negative value lowers health through the enemy's health adjuster.
+            Se.AddjustCurrentHealth(-50);
+		}
+	}
+}
