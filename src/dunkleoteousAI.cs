@@ -193,14 +193,14 @@ public class dunkleoteousAI : MonoBehaviour {
 		{
 			ContactPoint contact = collision.contacts[0];
 			    transform.rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
-			AttackNPCRangeEnemy();
+			AttackNPCRangeEnemy(collision.gameObject);
 		}
 		
 		if (collision.gameObject.tag == "Fish")
 		{
 			ContactPoint contact = collision.contacts[0];
 			    transform.rotation = Quaternion.FromToRotation(Vector3.up, contact.normal);
-			AttackNPCEnemy();
+			AttackNPCEnemy(collision.gameObject);
 		}
 	}
 	
@@ -232,8 +232,7 @@ public class dunkleoteousAI : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Damage goes to whichever object FindGameObjectWithTag returns for the tag, not the object
-	/// touched; with several tagged enemies that may be a different one.
+	/// The player is found by tag; the enemy attacks below damage the object touched.
 	/// </summary>
 	private void Attack()
 	{
@@ -245,19 +244,17 @@ public class dunkleoteousAI : MonoBehaviour {
 	    playerInfo.AddScore(-50);
 	}
 	
-	private void AttackNPCEnemy()
+	private void AttackNPCEnemy(GameObject go)
 	{
 		// Deal damage
-		GameObject go = GameObject.FindGameObjectWithTag("Enemy");
 		target = go.transform;
 		EnemyMeleeAI playerInfo = (EnemyMeleeAI) target.GetComponent("EnemyMeleeAI");
 		playerInfo.AddjustCurrentHealth(-80);
 	}
 	
-	private void AttackNPCRangeEnemy()
+	private void AttackNPCRangeEnemy(GameObject go)
 	{
 		// Deal damage
-		GameObject go = GameObject.FindGameObjectWithTag("RangeEnemy");
 		target = go.transform;
 		RangeMeleeAI playerInfo = (RangeMeleeAI) target.GetComponent("RangeMeleeAI");
 		playerInfo.AddjustCurrentHealth(-80);
