@@ -287,7 +287,7 @@ public class Astrofish : MonoBehaviour
 			TxtItemTorped.text = ""+crPriceTorped;
 			TxtItemSpeed.text = ""+crPriceSpeed;
 			
-			if(cooldownGun <= 0.1)
+			if(cooldownGun <= 0.101)
 			{
 				TxtItemSpeed.text = "MAX";
 				TxtItemSpeed.setColorForAllLetters(Color.red);		
@@ -634,9 +634,9 @@ public class Astrofish : MonoBehaviour
 			{
 				CButton.hidden = false;
 				CfalseButton.hidden = true;
-				// After four speed purchases from 0.3, the cooldown reaches 0.1, and the speed
-				// item is shown as MAX and cannot be pressed.
-				if(cooldownGun <= 0.1)
+				// After four speed purchases from 0.3, the cooldown reaches 0.1 (one float step
+				// above it, hence 0.101), and the speed item is shown as MAX and cannot be pressed.
+				if(cooldownGun <= 0.101)
 				{
 					TxtItemSpeed.text = "MAX";
 					TxtItemSpeed.setColorForAllLetters(Color.red);	
@@ -1051,7 +1051,7 @@ public class Astrofish : MonoBehaviour
 		crPriceSpeed = priceSpeed * sellSpeed * priceMod + 550;
 		TxtItemScore.text = ""+Score;
 		TxtItemSpeed.text = ""+crPriceSpeed;
-		if(cooldownGun <= 0.1)
+		if(cooldownGun <= 0.101)
 		{
 			TxtItemSpeed.text = "MAX";
 			TxtItemSpeed.setColorForAllLetters(Color.red);
@@ -1071,7 +1071,7 @@ public class Astrofish : MonoBehaviour
 		TxtItemTorped.text = ""+crPriceTorped;
 		TxtItemSpeed.text = ""+crPriceSpeed;
 			
-		if(cooldownGun <= 0.1)
+		if(cooldownGun <= 0.101)
 		{
 			TxtItemSpeed.text = "MAX";
 			TxtItemSpeed.setColorForAllLetters(Color.red);		

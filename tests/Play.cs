@@ -27,9 +27,18 @@ public static class Play
 		PlayerPrefs.SetFloat("Player Speed", 0.3f);
 		PlayerPrefs.SetInt("Player Hardmod", hard);
 		Host.Load(level);
-		GameObject.Find("spawner").active = enemies;
+		Spawner = Find<DinamikSpawn>("spawner");
+		Spawner.gameObject.active = enemies;
 		Host.Frame(Step);
 		return Player;
+	}
+
+	public static DinamikSpawn Spawner;
+
+	/// <summary>A copy of the level's ranged enemy prefab at a point.</summary>
+	public static RangeMeleeAI Ranged(float x, float y = 0)
+	{
+		return ((GameObject)Object.Instantiate(Spawner.SpawnRangePref[0], new Vector3(x, y, 0), Quaternion.identity)).GetComponent<RangeMeleeAI>();
 	}
 
 	public static Astrofish Player { get { return (Astrofish)Object.FindObjectOfType(typeof(Astrofish)); } }

@@ -10,7 +10,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string nameField;
+		public virtual string name { get { return nameField; } set { nameField = value; } }
 		internal bool destroyed;
 
 		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -136,7 +137,8 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject gameObjectField;
-		public GameObject gameObject { get { return gameObjectField; } internal set { gameObjectField = value; name = value.name; } }
+		public GameObject gameObject { get { return gameObjectField; } internal set { gameObjectField = value; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
