@@ -35,11 +35,14 @@ public static class Play
 
 	public static DinamikSpawn Spawner;
 
-	/// <summary>A copy of the level's ranged enemy prefab at a point.</summary>
-	public static RangeMeleeAI Ranged(float x, float y = 0)
+	/// <summary>A copy of a prefab at a point.</summary>
+	public static T Spawn<T>(GameObject prefab, float x, float y = 0) where T : Component
 	{
-		return ((GameObject)Object.Instantiate(Spawner.SpawnRangePref[0], new Vector3(x, y, 0), Quaternion.identity)).GetComponent<RangeMeleeAI>();
+		return ((GameObject)Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity)).GetComponent<T>();
 	}
+	public static RangeMeleeAI Ranged(float x, float y = 0) { return Spawn<RangeMeleeAI>(Spawner.SpawnRangePref[0], x, y); }
+	public static EnemyMeleeAI Shark(float x, float y = 0) { return Spawn<EnemyMeleeAI>(Spawner.SpawnEnemyPref[0], x, y); }
+	public static EnemyMeleeAI Fish(float x, float y = 0) { return Spawn<EnemyMeleeAI>(Spawner.SpawnFishPref[0], x, y); }
 
 	public static Astrofish Player { get { return (Astrofish)Object.FindObjectOfType(typeof(Astrofish)); } }
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
