@@ -153,6 +153,7 @@ public static class Scenes
 
 		GameObject spawnerGo = Make("spawner", "DinamikSpawn", rig.transform, 40);
 		spawnerGo.AddComponent<Rigidbody>().useGravity = false;
+		spawnerGo.AddComponent<Collider>();
 		DinamikSpawn spawner = spawnerGo.AddComponent<DinamikSpawn>();
 		EnemyMeleeAI shark = Melee("shark", "Enemy", explosion, hpbox, air);
 		shark.shark = true;
