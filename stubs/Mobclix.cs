@@ -6,11 +6,10 @@ public static class MobclixAndroid
 {
 	public static bool bannerCreated { get; private set; }
 	public static bool bannerHidden { get; private set; }
-	public static int adsRequested { get; private set; }
 
 	public static float getScreenDensity() { return 1; }
 	public static void createBanner(MobclixAndroidAd type, float xPos, float yPos) { bannerCreated = true; bannerHidden = false; }
 	public static void hideBanner(bool shouldHide) { bannerHidden = shouldHide; }
-	public static void getAd() { adsRequested++; }
+	public static void getAd() { }
 	public static void destroyBanner() { bannerCreated = false; }
 }

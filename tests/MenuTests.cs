@@ -34,11 +34,7 @@ public class MenuTests
 	[Fact]
 	public void J1_music_stays_off_when_switched_off()
 	{
-		Host.Reset();
-		Scenes.Register();
-		PlayerPrefs.SetInt("Player MusicOff", 1);
-		Host.Load(0);
-		Host.Frame(Play.Step);
+		Play.Scene(0, ("Player MusicOff", 1));
 		Assert.False(MenuAudio.isPlaying);
 	}
 
@@ -121,11 +117,7 @@ public class MenuTests
 	[Fact]
 	public void J6_loading_tap_loads_the_saved_level()
 	{
-		Host.Reset();
-		Scenes.Register();
-		PlayerPrefs.SetInt("Player Level", 5);
-		Host.Load(1);
-		Host.Frame(Play.Step);
+		Play.Scene(1, ("Player Level", 5));
 		Assert.True(Play.Shows("GUI.DrawTexture logo"));
 		Host.Tap(100, 100);
 		Assert.Equal(5, Application.loadedLevel);
@@ -138,10 +130,7 @@ public class MenuTests
 		AudioSource music = Play.Find<AudioSource>("levelsound");
 		Assert.True(music.isPlaying && music.loop);
 		Assert.Equal("levelClip", music.clip.name);
-		Host.Reset();
-		Scenes.Register();
-		PlayerPrefs.SetInt("Player MusicOff", 1);
-		Host.Load(3);
+		Play.Scene(3, ("Player MusicOff", 1));
 		Assert.False(Play.Find<AudioSource>("levelsound").isPlaying);
 	}
 

@@ -8,10 +8,12 @@ public static class Play
 {
 	public const float Step = 1 / 30f;
 
-	public static void Scene(int index)
+	/// <summary>Loads a scene of the example after a fresh start with these saved values.</summary>
+	public static void Scene(int index, params (string key, int value)[] saved)
 	{
 		Host.Reset();
 		Scenes.Register();
+		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
 		Host.Load(index);
 		Host.Frame(Step);
 	}

@@ -12,15 +12,7 @@ public class PlayerTests
 	[Fact]
 	public void J8_level_start_reads_the_save_into_the_hud()
 	{
-		Host.Reset();
-		Scenes.Register();
-		PlayerPrefs.SetInt("Player Star", 2);
-		PlayerPrefs.SetInt("Player Score", 120);
-		PlayerPrefs.SetInt("Player Torped", 7);
-		PlayerPrefs.SetInt("Player SoundOff", 1);
-		Host.Load(3);
-		GameObject.Find("spawner").active = false;
-		Host.Frame(Play.Step);
+		Play.Scene(3, ("Player Star", 2), ("Player Score", 120), ("Player Torped", 7), ("Player SoundOff", 1));
 		Assert.True(Play.Shows("text \"120\" at 1125,4"));
 		Assert.True(Play.Shows("text \"7\" at 1110,760"));
 		Assert.True(Play.Shows("sprite param_armor_2.png"));

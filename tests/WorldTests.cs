@@ -96,12 +96,8 @@ public class WorldTests
 	[Fact]
 	public void J33_final_score_counts_up_then_returns_to_the_menu()
 	{
-		Host.Reset();
-		Scenes.Register();
-		PlayerPrefs.SetInt("Player ScoreAll", 5000);
-		Host.Load(2);
+		Play.Scene(2, ("Player ScoreAll", 5000));
 		Play.Find<finalsc>("finalsc").TimerToLoadNextLvl = 2;
-		Host.Frame(Play.Step);
 		Assert.True(Play.Shows("text \"All Score:    2000\""));
 		Host.Frame(Play.Step);
 		Host.Frame(Play.Step);
