@@ -47,19 +47,19 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			foreach (Rigidbody r in Host.Live().SelectMany(g => g.components).OfType<Rigidbody>().ToList())
+			foreach (Rigidbody r in Host.LiveOf<Rigidbody>())
 			{
 				if (r.useGravity) r.velocity += new Vector3(0, -9.81f, 0) * dt;
 				r.velocity *= System.Math.Max(0, 1 - r.drag * dt);
 				r.transform.position += r.velocity * dt;
 			}
-			List<Collider> all = Host.Live().SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled && !c.destroyed).ToList();
+			List<Collider> all = Host.LiveOf<Collider>().Where(c => c.enabled).ToList();
 			touching.RemoveWhere(p => !all.Contains(p.Item1) || !all.Contains(p.Item2));
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (a.gameObject.destroyed || b.gameObject.destroyed || !a.attachedRigidbody && !b.attachedRigidbody) continue;
+					if (!a.attachedRigidbody && !b.attachedRigidbody) continue;
 					bool now = Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius;
 					bool was = touching.Contains((a, b));
 					bool trigger = a.isTrigger || b.isTrigger;
