@@ -111,11 +111,11 @@ public class waypoint : MonoBehaviour {
 			if (boss == true)
 			{
 			
-			rangeToCamera = Vector3.Distance(player.position, myTransform.position);
+			rangeToCamera = Vector3.Distance(waypoints[targetwaypoint].position, myTransform.position);
 			rangeToPlayer = Vector3.Distance(Mplayer.position, myTransform.position);
 				
 			// The later checks override earlier ones. Player distance past 47 wins over camera
-			// distance; exactly 58 from the camera gives zero correction.
+			// distance; exactly 58 from the waypoint gives zero correction.
 			if (rangeToPlayer<45){
 				correctSpeed = VisibleCorrectSpeed*50;
 			}
@@ -137,7 +137,7 @@ public class waypoint : MonoBehaviour {
 			if (rangeToCamera == 58 ){
 				correctSpeed = 0;	
 				}
-			// Speed scales inversely with the distance to the camera: 10/58 is about 0.17. A
+			// Speed scales inversely with the distance to the waypoint: 10/58 is about 0.17. A
 			// distance of zero would divide by zero.
 			realSpeed = 10/rangeToCamera;
 			}

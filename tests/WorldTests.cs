@@ -143,19 +143,23 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J34_boss_waypoint_waits_for_the_camera_then_keeps_pace_with_it()
+	public void J34_boss_waypoint_waits_for_the_camera_then_moves_at_ten_times_its_speed()
 	{
 		Host.Reset();
 		Scenes.Make("Main Camera", "MainCamera");
 		Scenes.Make("Mplayer", "Player", null, 0, -200);
-		waypoint near = Mover(20, 0, new Vector3(0, 100, 0), true), far = Mover(-40, 0, new Vector3(0, 100, 0), true);
+		waypoint near = Mover(40, 0, new Vector3(0, 20, 0), true), far = Mover(-20, 0, new Vector3(0, 100, 0), true);
 		near.range = far.range = 10;
 		near.notDie = far.notDie = true;
 		Host.Run(0.5f);
-		Assert.Equal(0, near.rigidbody.velocity.magnitude);
+		Assert.Equal(Vector3.zero, near.rigidbody.velocity + far.rigidbody.velocity);
 		near.range = far.range = 100;
-		Host.Frame(Play.Step);
-		Assert.Equal(2, near.rigidbody.velocity.magnitude / far.rigidbody.velocity.magnitude, 2);
+		Host.Run(1);
+		foreach (waypoint w in new[] { near, far })
+		{
+			Assert.InRange(w.rigidbody.velocity.magnitude, 4.5f, 5.5f);
+			Assert.True(w.rigidbody.velocity.y > 4.5f);
+		}
 	}
 
 	[Fact]
