@@ -512,7 +512,10 @@ public class Astrofish : MonoBehaviour
 		//Количество воздуха
 
 		if (Score > 9999999)
+		{
 			Score = 9999999;
+			TxtScore.text = ""+Score;
+		}
 		// With cheatAir set, air never drains, but the clamps below still apply.
 		if(cheatAir == false)
 		if (Air > 0)
@@ -568,6 +571,7 @@ public class Astrofish : MonoBehaviour
 		if (Score < 0)
 			{
 				Score = 0;
+				TxtScore.text = ""+Score;
 			}
 		
 		//Prohitim kulldown

@@ -145,6 +145,7 @@ public class PlayerTests
 		fish.AddScore(20000000);
 		Host.Frame(Play.Step);
 		Assert.Equal(9999999, fish.Score);
+		Assert.True(Play.Shows("text \"9999999\" at 1125,4"));
 
 		fish = Play.Level(hard: 1);
 		fish.AddScore(100);
@@ -152,6 +153,7 @@ public class PlayerTests
 		Host.Frame(Play.Step);
 		Assert.Equal(0, fish.Score);
 		Assert.Equal(-30, Play.Get<int>(fish, "ScoreAll"));
+		Assert.True(Play.Shows("text \"0\" at 1125,4"));
 	}
 
 	[Fact]
