@@ -10,12 +10,12 @@ public static class Scenes
 	{
 		Host.AddScene(0, "0_mainmenu", MainMenu);
 		Host.AddScene(1, "0_loading", Loading);
-		Host.AddScene(2, FinalScore, Final);
 		for (int i = 3; i <= 11; i++)
 		{
 			int level = i;
 			Host.AddScene(level, "level" + level, () => Level(level));
 		}
+		Host.AddScene(12, FinalScore, Final);
 	}
 
 	public static GameObject Make(string name, string tag = "Untagged", Transform parent = null, float x = 0, float y = 0)
@@ -105,6 +105,14 @@ public static class Scenes
 		return ai;
 	}
 
+	/// <summary>The "dmg" child that damageUp shows for a moment.</summary>
+	static void HitFlash(GameObject owner)
+	{
+		GameObject dmg = Make("dmg", "Untagged", owner.transform);
+		dmg.AddComponent<MeshRenderer>().enabled = false;
+		dmg.AddComponent<dmgUp>();
+	}
+
 	/// <summary>Build indices 3 to 11; 11, the last, also holds the boss.</summary>
 	public static void Level(int level)
 	{
@@ -129,16 +137,16 @@ public static class Scenes
 		Astrofish fish = player.AddComponent<Astrofish>();
 		fish.GUIToolkit = ui; fish.fontToolkit = ui;
 		fish.pickUp = Clip("pickUp"); fish.clickSound = Clip("click"); fish.warningSound = Clip("warning");
-		Make("jet", "Untagged", player.transform).AddComponent<ParticleEmitter>();
+		GameObject jet = Make("jet", "Untagged", player.transform);
+		jet.AddComponent<ParticleEmitter>();
+		jet.AddComponent<delete>();
 		GameObject mount = Make("weapon", "Untagged", player.transform, 2);
 		mount.transform.localRotation = Quaternion.Euler(0, 90, 0);
 		PlayerAttack gun = mount.AddComponent<PlayerAttack>();
 		gun.projectile = projectile; gun.torpedo = torpedo;
 		MassWeapone mass = mount.AddComponent<MassWeapone>();
 		mass.projectile = projectile; mass.torpedo = torpedo;
-		GameObject dmg = Make("dmg", "Untagged", player.transform);
-		dmg.AddComponent<MeshRenderer>().enabled = false;
-		dmg.AddComponent<dmgUp>();
+		HitFlash(player);
 
 		GameObject rig = Make("cam_sys_lvl3.1");
 		rig.AddComponent<cameraengine>();
@@ -163,6 +171,7 @@ public static class Scenes
 		ranged.AddComponent<MeshRenderer>();
 		RangeMeleeAI range = ranged.AddComponent<RangeMeleeAI>();
 		range.explosion = explosion; range.ammobox = ammobox; range.hpbox = hpbox;
+		HitFlash(ranged);
 		GameObject enemyGun = Make("gun", "Untagged", ranged.transform, -2);
 		enemyGun.transform.localRotation = Quaternion.Euler(0, -90, 0);
 		EnemyWeapone weapone = enemyGun.AddComponent<EnemyWeapone>();

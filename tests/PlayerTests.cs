@@ -305,6 +305,7 @@ public class PlayerTests
 		Assert.False(fish.GetComponent<CapsuleCollider>().enabled);
 		Assert.False(fish.enabled);
 		Assert.Equal(1, Play.Count("explosion(Clone)"));
+		Assert.Null(GameObject.Find("jet"));
 		Host.Run(1);
 		Assert.True(Play.Shows("GUI.Label"));
 		Host.Run(1.1f);

@@ -96,14 +96,16 @@ public class WorldTests
 	[Fact]
 	public void J33_final_score_counts_up_then_returns_to_the_menu()
 	{
-		Play.Scene(2, ("Player ScoreAll", 5000));
+		Play.Scene(1, ("Player Level", 12), ("Player ScoreAll", 5000));
+		Host.Tap(100, 100);
 		Play.Find<finalsc>("finalsc").TimerToLoadNextLvl = 2;
+		Host.Frame(Play.Step);
 		Assert.True(Play.Shows("text \"All Score:    2000\""));
 		Host.Frame(Play.Step);
 		Host.Frame(Play.Step);
 		Assert.True(Play.Shows("text \"All Score:    5000\""));
 		Host.Run(1.9f);
-		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(12, Application.loadedLevel);
 		Host.Run(0.2f);
 		Assert.Equal("0_mainmenu", Application.loadedLevelName);
 	}
