@@ -52,6 +52,8 @@ public class EffectsTests
 		GameObject m = Scenes.Make("mesh");
 		MeshRenderer r = m.AddComponent<MeshRenderer>();
 		r.sharedMaterial = new Material();
+		MeshRenderer sharing = Scenes.Make("sharing").AddComponent<MeshRenderer>();
+		sharing.sharedMaterial = r.sharedMaterial;
 		AnimatedTexture at = m.AddComponent<AnimatedTexture>();
 		at.frames = Frames();
 		at.fps = 10;
@@ -67,6 +69,7 @@ public class EffectsTests
 		Vector2 offset = r.sharedMaterial.GetTextureOffset("_MainTex");
 		Assert.Equal(0.35f, offset.x, 3);
 		Assert.Equal(0.175f, offset.y, 3);
+		Assert.Equal(Vector2.zero, sharing.material.GetTextureOffset("_MainTex"));
 	}
 
 	static GameObject Child(Transform parent, float x, Material material)
@@ -92,7 +95,7 @@ public class EffectsTests
 		Assert.Equal(6, merged.vertices.Length);
 		Assert.Equal(new Vector3(5, 1, 0), merged.vertices[4]);
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, merged.GetTriangles(0));
-		Assert.Same(rock, one.GetComponent<MeshRenderer>().material);
+		Assert.Same(rock, one.GetComponent<MeshRenderer>().sharedMaterial);
 		Assert.False(a.GetComponent<MeshRenderer>().enabled || b.GetComponent<MeshRenderer>().enabled);
 
 		GameObject two = Scenes.Make("two");

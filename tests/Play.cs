@@ -18,8 +18,8 @@ public static class Play
 		Host.Frame(Step);
 	}
 
-	/// <summary>A level as New Game leaves the saved data, on normal (hard 0) or hard (1).</summary>
-	/// <summary>The spawner is switched off unless enemies are asked for.</summary>
+	/// <summary>A level as New Game leaves the saved data, on normal (hard 0) or hard (1); the
+	/// spawner is switched off unless enemies are asked for.</summary>
 	public static Astrofish Level(int level = 3, int hard = 0, bool enemies = false)
 	{
 		Host.Reset();

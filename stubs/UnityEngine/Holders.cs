@@ -14,10 +14,20 @@ namespace UnityEngine
 		}
 		public Material material
 		{
-			get { if (sharedMaterial == null) sharedMaterial = new Material(); return sharedMaterial; }
+			get { return materials[0]; }
 			set { sharedMaterial = value; }
 		}
-		public Material[] materials { get { return sharedMaterials; } }
+		/// <summary>The first read gives this renderer its own copies, which it uses from then on.</summary>
+		public Material[] materials
+		{
+			get
+			{
+				Material[] own = sharedMaterials.Length > 0 ? (Material[])sharedMaterials.Clone() : new Material[1];
+				for (int i = 0; i < own.Length; i++)
+					if (own[i] == null || own[i].owner != this) own[i] = own[i] == null ? new Material { owner = this } : own[i].Copy(this);
+				return sharedMaterials = own;
+			}
+		}
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -31,6 +41,15 @@ namespace UnityEngine
 		public Texture GetTexture(string propertyName) { return textures.TryGetValue(propertyName, out Texture t) ? t : null; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
 		public Vector2 GetTextureOffset(string propertyName) { return offsets.TryGetValue(propertyName, out Vector2 v) ? v : Vector2.zero; }
+
+		internal Renderer owner;
+		internal Material Copy(Renderer owner)
+		{
+			var m = new Material { name = name, color = color, owner = owner };
+			foreach (var t in textures) m.textures[t.Key] = t.Value;
+			foreach (var o in offsets) m.offsets[o.Key] = o.Value;
+			return m;
+		}
 	}
 
 	public class Texture : Object { }
