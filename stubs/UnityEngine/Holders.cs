@@ -22,10 +22,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				Material[] own = sharedMaterials.Length > 0 ? (Material[])sharedMaterials.Clone() : new Material[1];
-				for (int i = 0; i < own.Length; i++)
-					if (own[i] == null || own[i].owner != this) own[i] = own[i] == null ? new Material { owner = this } : own[i].Copy(this);
-				return sharedMaterials = own;
+				if (sharedMaterials.Length == 0) sharedMaterials = new Material[1];
+				for (int i = 0; i < sharedMaterials.Length; i++)
+					if (sharedMaterials[i] == null || sharedMaterials[i].owner != this) sharedMaterials[i] = (sharedMaterials[i] ?? new Material()).Copy(this);
+				return sharedMaterials;
 			}
 		}
 	}
