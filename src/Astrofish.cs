@@ -1087,7 +1087,11 @@ public class Astrofish : MonoBehaviour
 			TxtItemArmor.setColorForAllLetters(Color.red);	
 		}
 
-		targetSpawn = null;
+		// A jump pull still running keeps its target, so it goes on after the pause.
+		if(speedJump == 0f)
+		{
+			targetSpawn = null;
+		}
 	   // Setting the time scale to 0 freezes the Time.deltaTime-based timers, air, cooldowns and
 	   // movement in Update.
 	   Time.timeScale = 0f; //отключаем игру

@@ -22,7 +22,8 @@ public class FadeCamera : MonoBehaviour
 	
 	void OnGUI()
 	{	
-		if (m_CurrentScreenOverlayColor != m_TargetScreenOverlayColor)
+		// OnGUI runs for every GUI event, so the fade steps only in the frame's Repaint pass.
+		if (m_CurrentScreenOverlayColor != m_TargetScreenOverlayColor && Event.current.type == EventType.Repaint)
 		{
 			// Only alpha is compared. The colour snaps to the target once the remaining gap is
 			// smaller than one frame's step, so it does not overshoot.
@@ -57,6 +58,8 @@ public class FadeCamera : MonoBehaviour
 	
 	public void StartFade(Color newScreenOverlayColor, float fadeDuration)
 	{
+		// A new fade ends a reverse fade still running.
+		mod = false;
 		// A duration of zero or less applies the colour at once.
 		if (fadeDuration <= 0.0f)
 		{
@@ -80,11 +83,14 @@ public class FadeCamera : MonoBehaviour
 
 	void Update(){
 		if (mod){
-			// Drops alpha by 0.65 per second and stops at 0.1 or below. The texture itself only
-			// changes through SetScreenOverlayColor.
+			// Drops alpha by 0.65 per second and stops at 0.1 or below, where the colour becomes the
+			// target so OnGUI stops rewriting it. The texture itself only changes through
+			// SetScreenOverlayColor.
 			m_CurrentScreenOverlayColor.a -= 0.65f * Time.deltaTime;
 			if (m_CurrentScreenOverlayColor.a <= 0.1f){
 			 mod = false;
+			 m_TargetScreenOverlayColor = m_CurrentScreenOverlayColor;
+			 SetScreenOverlayColor(m_CurrentScreenOverlayColor);
 			} 
 		}
 	}

@@ -249,6 +249,9 @@ public class PlayerTests
 		Assert.False(Play.Shows("joystick"));
 		Assert.True(Play.Shows("disabled button score_up.png"));
 		Assert.True(fish.rigidbody.velocity.y > 5);
+		Host.Pause();
+		Host.Frame(Play.Step);
+		Host.Tap(340, 290);
 		Host.Run(1.4f);
 		Assert.True(fish.animation.IsPlaying("jump01"));
 		Assert.True(Play.Shows("joystick"));

@@ -1,5 +1,6 @@
 // Stand-in for Unity's immediate-mode GUI: it draws nothing, but a click (press and release) that
-// ends inside a button's rect makes that GUI.Button true once, and the last OnGUI pass is listed.
+// ends inside a button's rect makes that GUI.Button true once. OnGUI runs once for each event of
+// the frame, Layout then Repaint, as in Unity, and the last pass is listed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,6 +19,14 @@ namespace UnityEngine
 	public class GUISkin
 	{
 		public GUIStyle button = new GUIStyle { name = "button" };
+	}
+
+	public enum EventType { Layout, Repaint }
+
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
 	}
 
 	public static class GUI
@@ -42,7 +51,8 @@ namespace UnityEngine
 			pass.Add("GUI.Label " + image?.name + " " + position + (image is Texture2D t ? " " + t.GetPixel(0, 0) : ""));
 		}
 
-		internal static void Begin() { pass = new List<string>(); click = Input.touchReleased; }
+		internal static void Begin() { click = Input.touchReleased; }
+		internal static void Pass(EventType type) { Event.current = new Event { type = type }; pass = new List<string>(); }
 		internal static void End() { drawn = pass; }
 		internal static void Clear() { drawn = new List<string>(); skin = new GUISkin(); }
 	}
