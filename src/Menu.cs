@@ -239,6 +239,9 @@ public class Menu : MonoBehaviour {
 		          	audio.PlayOneShot(buttUp);
 		            PlayerPrefs.SetInt("Player MusicOff", 0);
 					saveStMusic = 0;
+					// Awake set the clip only when music was on, so it is set here too.
+					audio.clip = menuClip;
+					audio.loop = true;
 					audio.Play();
 		            statMusic = PlayerPrefs.GetInt("Player MusicOff");
 		            statSound = PlayerPrefs.GetInt("Player SoundOff");

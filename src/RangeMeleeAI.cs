@@ -192,12 +192,14 @@ public class RangeMeleeAI : MonoBehaviour
 	void  Update ()
 	{
 		if (!ifBoss) {
-			// Every 30 s, rockets speed up by one second of cooldown. The boss gets 0.5 s below.
+			// Every 30 s, rockets speed up by one second of cooldown, down to 1 s. The boss gets
+			// 0.5 s below, down to 0.5 s.
 			timerAttack -= Time.deltaTime ;
 			if (timerAttack <= 0) {
 				
 				
-				cooldownRocket -= 1;
+				if (cooldownRocket > 1)
+					cooldownRocket -= 1;
 				timerAttack = StartTimer;
 			}
 		}
@@ -248,7 +250,8 @@ public class RangeMeleeAI : MonoBehaviour
 			if (timerAttack <= 0) {
 				
 				
-				cooldownRocket -= 0.5f;
+				if (cooldownRocket > 0.5f)
+					cooldownRocket -= 0.5f;
 				timerAttack = StartTimer;
 			}
 			
@@ -276,10 +279,9 @@ public class RangeMeleeAI : MonoBehaviour
 					
 					
 					// Checks run from full to empty, and the last match wins. For maxHealth 100
-					// (multiply before divide): 100 shows stage 7, 87–99 match nothing and keep
-					// the stage already shown, ≤86 stage 6, ≤72 stage 5, ≤58 stage 4, ≤43 stage 3,
-					// ≤29 stage 2, ≤15 stage 1, and ≤0 shows none.
-					if (curHealth == maxHealth) {
+					// (multiply before divide): 87–100 show stage 7, ≤86 stage 6, ≤72 stage 5,
+					// ≤58 stage 4, ≤43 stage 3, ≤29 stage 2, ≤15 stage 1, and ≤0 shows none.
+					if (curHealth > maxHealth - maxHealth * 1 / 7) {
 						
 						
 						BossHealth1.hidden = true;
@@ -362,6 +364,7 @@ public class RangeMeleeAI : MonoBehaviour
 					
 					
 					if (curHealth <= 0) {
+						bossHealthBg.hidden = true;
 						BossHealth1.hidden = true;
 						BossHealth2.hidden = true;
 						BossHealth3.hidden = true;

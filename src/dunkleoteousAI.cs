@@ -68,12 +68,12 @@ public class dunkleoteousAI : MonoBehaviour {
 		}
 		
     // The checks run from full to empty and each later match overrides the earlier, so the lowest
-    // threshold reached wins. With maxHealth 100 the integer cuts are 88, 86, 72, 58, 43, 29 and
-    // 15; for example 50 shows segment 3.
+    // threshold reached wins. With maxHealth 100, 89 and up show segment 7, and the integer cuts
+    // are 88, 86, 72, 58, 43, 29 and 15; for example 50 shows segment 3.
     if (Time.deltaTime !=0) {
 		
 			//Boss
-			if(curHealth == maxHealth ){
+			if(curHealth > maxHealth - (maxHealth*1/8)){
 			BossHealth1.hidden = true;	
 			BossHealth2.hidden = true;	
 			BossHealth3.hidden = true;	
@@ -149,8 +149,9 @@ public class dunkleoteousAI : MonoBehaviour {
 			BossHealth6.hidden = true;	
 			BossHealth7.hidden = true;		
 		}			
-		// At zero every segment is hidden; the background stays up until the object is destroyed.
+		// At zero every segment and the background are hidden.
 		if( curHealth <= 0){
+			bossHealthBg.hidden = true;
 			BossHealth1.hidden = true;	
 			BossHealth2.hidden = true;	
 			BossHealth3.hidden = true;	

@@ -86,6 +86,8 @@ public class EnemyTests
 		Assert.False(touching);
 		Assert.Equal(2, Play.Get<int>(fish, "healthstar"));
 		Assert.Equal(80, fish.Score);
+		Host.Run(60);
+		Assert.Equal(1, Play.Get<float>(far, "cooldownRocket"));
 
 		Play.Set(far, "random", 1);
 		far.AddjustCurrentHealth(-100);
@@ -130,6 +132,10 @@ public class EnemyTests
 		Assert.True(Play.Get<bool>(boss, "goboss"));
 		Assert.True(Play.Shows("sprite boss_hp_7.png"));
 		Assert.False(Play.Shows("sprite boss_hp_6.png"));
+		Play.Set(boss, "cooldownRocket", 0.5f);
+		Play.Set(boss, "timerAttack", 0f);
+		Host.Frame(Play.Step);
+		Assert.Equal(0.5f, Play.Get<float>(boss, "cooldownRocket"));
 
 		boss.AddjustCurrentHealth(-34);
 		Assert.Equal(Color.red, boss.renderer.material.color);
