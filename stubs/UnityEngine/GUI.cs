@@ -25,7 +25,7 @@ namespace UnityEngine
 
 	public class Event
 	{
-		public static Event current;
+		public static Event current = new Event();
 		public EventType type;
 	}
 
@@ -52,7 +52,7 @@ namespace UnityEngine
 		}
 
 		internal static void Begin() { click = Input.touchReleased; }
-		internal static void Pass(EventType type) { Event.current = new Event { type = type }; pass = new List<string>(); }
+		internal static void Pass(EventType type) { Event.current.type = type; pass = new List<string>(); }
 		internal static void End() { drawn = pass; }
 		internal static void Clear() { drawn = new List<string>(); skin = new GUISkin(); }
 	}
