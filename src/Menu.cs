@@ -70,7 +70,7 @@ public class Menu : MonoBehaviour {
         // Throws if no object named "tangent" exists, since Glitch is used without a check.
         push = target.GetComponent("menuTangentControll") as menuTangentControll;
         FadeCamera fade = (FadeCamera)transform.GetComponent("FadeCamera");
-        fade.ReversFade(new Color(0, 0, 0, 1), (float)0.01);
+        fade.ReversFade(new Color(0, 0, 0, 1), 0.01f);
 		
 		
 		// Button size scales a 400x70 design on a 1280x800 screen; at 640x400 that gives 200x35.

@@ -54,7 +54,7 @@ public class dunkleosteusAnim : MonoBehaviour
 		
 				if (animloop == true) {	
 						// The int overload gives only 1 or 2, so up and down are equally likely.
-						rnd = (int)Random.Range (1, 3);
+						rnd = Random.Range (1, 3);
 			
 						if (currentTime == 0) {			
 				

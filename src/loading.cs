@@ -47,8 +47,8 @@ public class loading : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		GUI.DrawTexture(new Rect((float) Screen.width*0.5f-251*modwidth, (float) Screen.height*0.7f, 503*modwidth, 53*modheight), button);
-        GUI.DrawTexture(new Rect((float) Screen.width*0.5f-114*modwidth, (float) Screen.height*0.05f, 228*modwidth, 55*modheight), logo);
+		GUI.DrawTexture(new Rect(Screen.width*0.5f-251*modwidth, Screen.height*0.7f, 503*modwidth, 53*modheight), button);
+        GUI.DrawTexture(new Rect(Screen.width*0.5f-114*modwidth, Screen.height*0.05f, 228*modwidth, 55*modheight), logo);
 		GUI.skin.button = loadingButton;
 		// bottun is cleared so a second tap cannot start another load.
 		if(bottun && GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty))

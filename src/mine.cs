@@ -19,7 +19,7 @@ public class mine : MonoBehaviour {
 	
 	void Kill()
 	{
-		ParticleEmitter emitter = (ParticleEmitter) GetComponent<ParticleEmitter>();
+		ParticleEmitter emitter = GetComponent<ParticleEmitter>();
 		if(emitter)
 		{
 			// Stops the trail emitter before the object goes, if one is attached.
