@@ -838,41 +838,34 @@ public class Astrofish : MonoBehaviour
 		pauseButton.disabled = true;
 		if(idjm == 1)//скрипт проверки уровневого роста игрока.
 		{
-			GameObject temp = GameObject.Find ("JumpAnimOne");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("JumpAnimOne").transform;
 		}
 		if(idjm == 2)
 		{
-			GameObject temp = GameObject.Find ("JumpAnimTwo");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("JumpAnimTwo").transform;
 		}
 		if(idjm == 3)
 		{
-			GameObject temp = GameObject.Find ("JumpAnimThree");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("JumpAnimThree").transform;
 		}
 		if(idjm == 4)
 		{
-			GameObject temp = GameObject.Find ("JumpAnimFore");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("JumpAnimFore").transform;
 		}		
 		if(idjm == 5)
 		{
-			GameObject temp = GameObject.Find ("JumpAnimFive");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("JumpAnimFive").transform;
 		}
 		if(idjm == 6)
 		{
-			GameObject temp = GameObject.Find ("JumpAnimSix");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("JumpAnimSix").transform;
 		}
 		// Ids 7 and 8 are the level changes, and they are the only jumps that show the ad banner.
 		if(idjm == 7)
 		{
 			MobclixAndroid.getAd();
 			MobclixAndroid.hideBanner(false);
-			GameObject temp = GameObject.Find ("NEW_LvL");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("NEW_LvL").transform;
 		}	
 		// Ids 1 to 7 turn on the jump pull. Id 8 clears it again below, so for the boss level the
 		// ship only gets a target.
@@ -883,8 +876,7 @@ public class Astrofish : MonoBehaviour
 			MobclixAndroid.getAd();
 			MobclixAndroid.hideBanner(false);
 			speedJump = 0;
-			GameObject temp = GameObject.Find ("NEW_LvL_boss");
-			targetSpawn = temp.transform;
+			targetSpawn = GameObject.Find ("NEW_LvL_boss").transform;
 		}
 	}
 	

@@ -109,23 +109,19 @@ public class EnemyMeleeAI : MonoBehaviour
 						int randomspawn = Random.Range (1, 4);
 			
 						if (randomspawn == 1) {
-								GameObject spawn = GameObject.Find ("FishTargetOne");
-								targetSpawn = spawn.transform;
+								targetSpawn = GameObject.Find ("FishTargetOne").transform;
 						}
 			
 						if (randomspawn == 2) {
-								GameObject spawn1 = GameObject.Find ("FishTargetTwo");
-								targetSpawn = spawn1.transform;
+								targetSpawn = GameObject.Find ("FishTargetTwo").transform;
 						}
 			
 						if (randomspawn == 3) {
-								GameObject spawn2 = GameObject.Find ("FishTargetOne");
-								targetSpawn = spawn2.transform;
+								targetSpawn = GameObject.Find ("FishTargetOne").transform;
 						} 
 			
 						if (randomspawn == 4) {
-								GameObject spawn3 = GameObject.Find ("FishTargetTwo");
-								targetSpawn = spawn3.transform;
+								targetSpawn = GameObject.Find ("FishTargetTwo").transform;
 						} 
 				}
 		

@@ -65,9 +65,8 @@ public class Menu : MonoBehaviour {
 		saveStSound = statSound;
 		// Layout assumes an 800-pixel-high design; on an 800-high screen the inset's y is 280.
 		guiTexture.pixelInset = new Rect(-174, (Screen.height - 800) / 2 + 280, 359, 120);
-        GameObject Glitch = GameObject.Find("tangent");
-        target = Glitch.transform;
-        // Throws if no object named "tangent" exists, since Glitch is used without a check.
+        // Throws if no object named "tangent" exists, since the find is used without a check.
+        target = GameObject.Find("tangent").transform;
         push = target.GetComponent("menuTangentControll") as menuTangentControll;
         FadeCamera fade = (FadeCamera)transform.GetComponent("FadeCamera");
         fade.ReversFade(new Color(0, 0, 0, 1), 0.01f);

@@ -70,8 +70,7 @@ public class RangeMeleeAI : MonoBehaviour
 			GameObject playerObject = GameObject.FindGameObjectWithTag ("MainCamera");
 			player = playerObject.transform;
 			goboss = false;
-			UIToolkit scriptGetSprite = FindObjectOfType (typeof(UIToolkit)) as UIToolkit;
-			GUIToolkit = scriptGetSprite;
+			GUIToolkit = FindObjectOfType (typeof(UIToolkit)) as UIToolkit;
 		}
 		myTransform = transform;
 		// This gives 1 to 5. Kill drops ammo on 1 and health on 2, each one kill in five.

@@ -19,19 +19,13 @@ bool start = true;
 		// first runs.
 		if (start) {	
 		
-			GameObject cam = GameObject.Find("cam_sys_lvl3.1");
-			Transform camera = cam.transform;
-			cameraengine camengine = (cameraengine) camera.GetComponent("cameraengine");
+			cameraengine camengine = (cameraengine) GameObject.Find("cam_sys_lvl3.1").GetComponent("cameraengine");
 			camengine.AddSpeed(-10);
 			
-			GameObject fwall = GameObject.Find("wall_front");
-			Transform wallF = fwall.transform;
-			deleteWall wallM1 = (deleteWall) wallF.GetComponent("deleteWall");
+			deleteWall wallM1 = (deleteWall) GameObject.Find("wall_front").GetComponent("deleteWall");
 			wallM1.DeleteMe();
 			
-			GameObject fwall2 = GameObject.Find("wall_front_D");
-			Transform wallF2 = fwall2.transform;
-			deleteWall wallM2 = (deleteWall) wallF2.GetComponent("deleteWall");
+			deleteWall wallM2 = (deleteWall) GameObject.Find("wall_front_D").GetComponent("deleteWall");
 			wallM2.DeleteMe();
 		
 		start = false;

@@ -17,19 +17,14 @@ bool start = true;
 				
 		if (start) {	
 		
-			GameObject cam = GameObject.Find("cam_sys_lvl4");
-			Transform camera = cam.transform;
+			Transform camera = GameObject.Find("cam_sys_lvl4").transform;
 			// The wall lookups below run once only, guarded by start.
 			camera.animation.Stop();
 			
-			GameObject fwall = GameObject.Find("wall_front");
-			Transform wallF = fwall.transform;
-			deleteWall wallM1 = (deleteWall) wallF.GetComponent("deleteWall");
+			deleteWall wallM1 = (deleteWall) GameObject.Find("wall_front").GetComponent("deleteWall");
 			wallM1.DeleteMe();
 			
-			GameObject fwall2 = GameObject.Find("wall_front_D");
-			Transform wallF2 = fwall2.transform;
-			deleteWall wallM2 = (deleteWall) wallF2.GetComponent("deleteWall");
+			deleteWall wallM2 = (deleteWall) GameObject.Find("wall_front_D").GetComponent("deleteWall");
 			wallM2.DeleteMe();
 		
 		start = false;

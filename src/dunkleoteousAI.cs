@@ -268,7 +268,7 @@ public class dunkleoteousAI : MonoBehaviour {
 		int rand = UnityEngine.Random.Range(1,20);
 		
 		if (rand ==2){
-		GameObject hp = Instantiate(hpbox, transform.position, transform.rotation) as GameObject;
+		Instantiate(hpbox, transform.position, transform.rotation);
 		}
 		
 		
@@ -278,8 +278,8 @@ public class dunkleoteousAI : MonoBehaviour {
     {
         // The explosion and level-end marker spawn at the boss's pose before the boss is
         // destroyed.
-        GameObject explode = Instantiate(explosion, transform.position, transform.rotation) as GameObject;
-		GameObject LEnd = Instantiate(LevelEnd, transform.position, transform.rotation) as GameObject;
+        Instantiate(explosion, transform.position, transform.rotation);
+		Instantiate(LevelEnd, transform.position, transform.rotation);
        
 		Destroy(gameObject);
     }
