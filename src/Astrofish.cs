@@ -714,10 +714,10 @@ public class Astrofish : MonoBehaviour
 		
 		if (GetComponent<Rigidbody>().useGravity == true)//если на корабле вакоаь ИСТИНА делаем so
 		{
-			ParticleEmitter hueck = GetComponentInChildren<ParticleEmitter> (); //ВЫКЛЮЧАЕМ РЕКАТИВНОЕ ИЗЛУЧЯТЕЛЬ
-			if (hueck) 
+			ParticleEmitter emitter = GetComponentInChildren<ParticleEmitter> (); //ВЫКЛЮЧАЕМ РЕКАТИВНОЕ ИЗЛУЧЯТЕЛЬ
+			if (emitter) 
 			{
-				hueck.emit = false;
+				emitter.emit = false;
 			}
 			
 			// With gravity on, engine speed falls by 0.95 per second, so it reaches 0 from full in
@@ -731,8 +731,8 @@ public class Astrofish : MonoBehaviour
 		}
 		if (GetComponent<Rigidbody>().useGravity == false)//если на корабле ГРАВИТАЦИИ НЕ ЕСТЬ ТЕГ СНЯТ
 		{
-			ParticleEmitter hueck = GetComponentInChildren<ParticleEmitter> ();//ВКЛЮЧАЕМ РЕАКТИВНОЕ ИЗЛУЧАТЕЛЬ
-			hueck.emit = true;
+			ParticleEmitter emitter = GetComponentInChildren<ParticleEmitter> ();//ВКЛЮЧАЕМ РЕАКТИВНОЕ ИЗЛУЧАТЕЛЬ
+			emitter.emit = true;
 			// With gravity off, engine speed rises by only 0.1 per second, so it takes 10 seconds
 			// to get back to full.
 			speedController += 0.1f * Time.deltaTime;//если гравитации нет, то скорость двигателя начинает плавно увеличиваться до максимальной скорости

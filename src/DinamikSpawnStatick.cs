@@ -68,8 +68,8 @@ public class DinamikSpawnStatick : MonoBehaviour {
 				// Only objects carrying this tag count toward the cap; a cap of zero or less stops
 				// this kind spawning.
 				if(rangeEnemys.Length < enemyNumState){
-					int floatrange = (int)Random.Range(0f, SpawnRangePref.Length);
-					Instantiate(SpawnRangePref[floatrange],myTransform.position, myTransform.rotation); // создание следующего объекта
+					int index = (int)Random.Range(0f, SpawnRangePref.Length);
+					Instantiate(SpawnRangePref[index],myTransform.position, myTransform.rotation); // создание следующего объекта
 				}
 				// The timer restarts even when the cap blocked the spawn, so the next attempt
 				// waits a full interval.
@@ -79,16 +79,16 @@ public class DinamikSpawnStatick : MonoBehaviour {
 			if(spawncd == 0){
 				GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
 				if(enemys.Length < shurkNumState){
-					int floatpos = (int)Random.Range(0f, SpawnEnemyPref.Length);
-					Instantiate(SpawnEnemyPref[floatpos],myTransform.position, myTransform.rotation); // создание следующего объекта
+					int index = (int)Random.Range(0f, SpawnEnemyPref.Length);
+					Instantiate(SpawnEnemyPref[index],myTransform.position, myTransform.rotation); // создание следующего объекта
 				}
 				spawncd = shurkTimeState;
 			}
 			if(spawncdf == 0){
 				GameObject[] fishs = GameObject.FindGameObjectsWithTag("Fish");
 				if(fishs.Length < fishNumState){
-					int floatposf = (int)Random.Range(0f, SpawnFishPref.Length);
-					Instantiate(SpawnFishPref[floatposf],myTransform.position, myTransform.rotation); // создание следующего объекта
+					int index = (int)Random.Range(0f, SpawnFishPref.Length);
+					Instantiate(SpawnFishPref[index],myTransform.position, myTransform.rotation); // создание следующего объекта
 				}
 				spawncdf = fishTimeState;
 			}	

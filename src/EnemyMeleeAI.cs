@@ -166,8 +166,8 @@ public class EnemyMeleeAI : MonoBehaviour
 			
 						// Destroy takes effect at frame end, so the score below is still added.
 						Kill ();
-						Astrofish fish = (Astrofish)target.GetComponent ("Astrofish");
-						fish.AddScore (modscore);
+						Astrofish astrofish = (Astrofish)target.GetComponent ("Astrofish");
+						astrofish.AddScore (modscore);
 			
 				}
 		}

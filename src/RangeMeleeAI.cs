@@ -60,15 +60,14 @@ public class RangeMeleeAI : MonoBehaviour
 	private bool goboss;
 
 	public float range;	
-	private Transform player;
+	private Transform mainCamera;
 	private float StartTimer;
 	private float timerAttack;
 
 	void  Awake ()
 	{
 		if (ifBoss) {
-			GameObject playerObject = GameObject.FindGameObjectWithTag ("MainCamera");
-			player = playerObject.transform;
+			mainCamera = GameObject.FindGameObjectWithTag ("MainCamera").transform;
 			goboss = false;
 			GUIToolkit = FindObjectOfType (typeof(UIToolkit)) as UIToolkit;
 		}
@@ -212,14 +211,14 @@ public class RangeMeleeAI : MonoBehaviour
 				fish.AddScore (modscore);
 			}
 			
-			War ();
-			Wart ();
+			FireGun ();
+			FireRocket ();
 		}
 		
 		if (ifBoss) {
 			
 			
-			float distance = Vector3.Distance (player.position, myTransform.position);
+			float distance = Vector3.Distance (mainCamera.position, myTransform.position);
 			
 			// Once set, goboss is never cleared, so the boss stays active.
 			if (distance <= range) {
@@ -389,8 +388,8 @@ public class RangeMeleeAI : MonoBehaviour
 				}	
 				
 				
-				War ();
-				Wart ();
+				FireGun ();
+				FireRocket ();
 				
 				// For maxHealth 100, phase one starts at ≤67 and phase two at ≤34. Each flag makes
 				// its phase run once. A hit crossing both runs both in one frame, ending on
@@ -534,7 +533,7 @@ public class RangeMeleeAI : MonoBehaviour
 	}	
 	
 	
-	void  War ()
+	void  FireGun ()
 	{
 		// The timer is clamped to exactly 0 so the equality test fires. It starts at 0, so the
 		// first shot is immediate, then one follows about every 0.6 s.
@@ -553,7 +552,7 @@ public class RangeMeleeAI : MonoBehaviour
 		}
 	}
 	
-	void  Wart ()
+	void  FireRocket ()
 	{
 		// Starts from the Start cooldown, so the first rocket waits 2 or 3 s.
 		if (attackTimerRocket > 0.0f) {

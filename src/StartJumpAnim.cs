@@ -10,8 +10,8 @@ public class StartJumpAnim : MonoBehaviour {
 		if(other.tag == "Player" )
 		{
 			// Assumes every Player-tagged collider carries Astrofish.
-			Astrofish se = (Astrofish)other.GetComponent("Astrofish");
-			se.JumpUP(JumpAnimID);
+			Astrofish astrofish = (Astrofish)other.GetComponent("Astrofish");
+			astrofish.JumpUP(JumpAnimID);
 		}
 	}
 }

@@ -7,20 +7,19 @@ using UnityEngine;
 public class dunkleosteusTrigger : MonoBehaviour
 {
 		public int CurrentAnimation;
-		private Transform other;
+		private Transform boss;
 
 
 		void  Start ()
 		{
-				GameObject go = GameObject.FindGameObjectWithTag ("boss");
-				other = go.transform;
+				boss = GameObject.FindGameObjectWithTag ("boss").transform;
 		}		
-		void  OnTriggerEnter (Collider target)
+		void  OnTriggerEnter (Collider other)
 		{
-				if (target.tag == "DinamikSpawn") {
+				if (other.tag == "DinamikSpawn") {
 			
-						Debug.Log ("Boss comming!" + target.name);
-						dunkleosteusAnim Dunk = (dunkleosteusAnim)other.GetComponent ("dunkleosteusAnim");
+						Debug.Log ("Boss comming!" + other.name);
+						dunkleosteusAnim Dunk = (dunkleosteusAnim)boss.GetComponent ("dunkleosteusAnim");
 						Dunk.DunkAnimSc (CurrentAnimation);
 				}
 		}

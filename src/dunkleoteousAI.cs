@@ -249,16 +249,16 @@ public class dunkleoteousAI : MonoBehaviour {
 	{
 		// Deal damage
 		target = go.transform;
-		EnemyMeleeAI playerInfo = (EnemyMeleeAI) target.GetComponent("EnemyMeleeAI");
-		playerInfo.AddjustCurrentHealth(-80);
+		EnemyMeleeAI enemyInfo = (EnemyMeleeAI) target.GetComponent("EnemyMeleeAI");
+		enemyInfo.AddjustCurrentHealth(-80);
 	}
 	
 	private void AttackNPCRangeEnemy(GameObject go)
 	{
 		// Deal damage
 		target = go.transform;
-		RangeMeleeAI playerInfo = (RangeMeleeAI) target.GetComponent("RangeMeleeAI");
-		playerInfo.AddjustCurrentHealth(-80);
+		RangeMeleeAI enemyInfo = (RangeMeleeAI) target.GetComponent("RangeMeleeAI");
+		enemyInfo.AddjustCurrentHealth(-80);
 	}
 	
 	private void AddItem()

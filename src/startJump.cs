@@ -11,14 +11,14 @@ public class startJump : MonoBehaviour {
 	{
 		if(other.tag == "Player")
 		{
-			Astrofish Se = (Astrofish)other.GetComponent("Astrofish");
-            Se.Jump(JumpTriggerID);	
+			Astrofish astrofish = (Astrofish)other.GetComponent("Astrofish");
+            astrofish.Jump(JumpTriggerID);	
 		}
 		if(other.tag == "RangeEnemy")
 		{
-			RangeMeleeAI Se = (RangeMeleeAI)other.GetComponent("RangeMeleeAI");
+			RangeMeleeAI enemy = (RangeMeleeAI)other.GetComponent("RangeMeleeAI");
             // Negative value lowers health through the enemy's health adjuster.
-            Se.AddjustCurrentHealth(-50);
+            enemy.AddjustCurrentHealth(-50);
 		}
 	}
 }

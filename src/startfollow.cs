@@ -10,8 +10,8 @@ public class startfollow : MonoBehaviour {
 	{
 		if(other.gameObject.tag == "Player")
 		{
-			SeekSteer AF = (SeekSteer)target.GetComponent("SeekSteer");
-			AF.AddSpeed(0.02f);
+			SeekSteer seekSteer = (SeekSteer)target.GetComponent("SeekSteer");
+			seekSteer.AddSpeed(0.02f);
 			Debug.Log("AddSpeed");
 			Destroy(gameObject);
 		}

@@ -22,7 +22,7 @@ public class waypoint : MonoBehaviour {
     Vector3 targetHeading;
 	public bool loop;
 	public bool boss;
-	private Transform player;
+	private Transform mainCamera;
 	private Transform Mplayer;
 	private bool goboss;
 	public float range;
@@ -47,10 +47,8 @@ public class waypoint : MonoBehaviour {
 		if (boss==true) 
 			{
 			// Bosses need objects tagged MainCamera and Player in the scene at Awake.
-			GameObject goPlayer = GameObject.FindGameObjectWithTag("MainCamera");
-			player = goPlayer.transform;
-			GameObject pl = GameObject.FindGameObjectWithTag("Player");
-			Mplayer = pl.transform;	
+			mainCamera = GameObject.FindGameObjectWithTag("MainCamera").transform;
+			Mplayer = GameObject.FindGameObjectWithTag("Player").transform;	
 			goboss = false;	
 			}
 	}
@@ -80,7 +78,7 @@ public class waypoint : MonoBehaviour {
 		{
 			// Only the z rotation is kept, so a boss stays flat in the play plane.
 			myTransform.eulerAngles = new Vector3 (0f,0f, myTransform.eulerAngles.z);
-			float dist = Vector3.Distance(player.position, myTransform.position);
+			float dist = Vector3.Distance(mainCamera.position, myTransform.position);
 			
 			
 			if (dist <= range )
