@@ -532,12 +532,12 @@ public class Astrofish : MonoBehaviour
 			 curHealth -= 5 * Time.deltaTime;
 		}		
 		// When health drops to 1 or below, one armour module is used up and health is refilled to
-		// 100. This check runs before the death check, so death happens only once no modules are
-		// left.
+		// maxHealth (100). This check runs before the death check, so death happens only once no
+		// modules are left.
 		if(curHealth <= 1 && healthstar > 0) //ХП ниже или равно 1 и больше чем 0 уменьшается колличество бронемодулей и ставить 100 хп.
 		{
 			healthstar --;
-			curHealth = 100;
+			curHealth = maxHealth;
 		}
 		// Death needs both no modules and health at 0 or below. imDies is broadcast on every frame
 		// while this stays true.
@@ -559,9 +559,9 @@ public class Astrofish : MonoBehaviour
 			TxtTorped.text = ""+Rocket;
 		}
 		
-		if (curHealth > 100) //текущие ХП
+		if (curHealth > maxHealth) //текущие ХП
 		{
-			curHealth = 100; //текущие ХП не больше 100
+			curHealth = maxHealth; //текущие ХП не больше 100
 		}
 		if (curHealth < 0) //если текущее ХП
 		{
