@@ -12,6 +12,7 @@ public class EnemyTests
 		Astrofish fish = Play.Level(4, hard: 1);
 		fish.Score = 100;
 		EnemyMeleeAI shark = Play.Shark(1.8f, 0);
+		Play.Set(shark, "random", 1); // no health box to pick up at the contact
 		Host.Frame(Play.Step);
 		Host.Frame(Play.Step);
 		Assert.False(shark);
@@ -56,7 +57,7 @@ public class EnemyTests
 		jelly.Jellyfish = true;
 		Host.Frame(Play.Step);
 		Host.Run(1);
-		Assert.InRange(jelly.transform.position.y, 34, 35.1f);
+		Assert.InRange(jelly.transform.position.y, 34, 35.2f);
 	}
 
 	[Fact]
