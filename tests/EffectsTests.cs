@@ -6,7 +6,7 @@ public class EffectsTests
 	static float Alpha(FadeCamera fade) { return Play.Get<Texture2D>(fade, "m_FadeTexture").GetPixel(0, 0).a; }
 
 	[Fact]
-	public void J36_fade_to_a_colour_at_once_or_over_time_and_back_down()
+	public void fade_to_a_colour_at_once_or_over_time_and_back_down()
 	{
 		Host.Reset();
 		FadeCamera fade = Scenes.Make("cam").AddComponent<FadeCamera>();
@@ -27,7 +27,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void J37_shake_plays_on_the_main_camera_when_an_explosion_spawns()
+	public void shake_plays_on_the_main_camera_when_an_explosion_spawns()
 	{
 		Play.Level();
 		Animation cam = GameObject.FindGameObjectWithTag("MainCamera").transform.animation;
@@ -40,7 +40,7 @@ public class EffectsTests
 	static Texture2D[] Frames() { return new[] { new Texture2D(1, 1) { name = "f0" }, new Texture2D(1, 1) { name = "f1" }, new Texture2D(1, 1) { name = "f2" } }; }
 
 	[Fact]
-	public void J38_animated_textures_step_at_fps_and_uvs_scroll()
+	public void animated_textures_step_at_fps_and_uvs_scroll()
 	{
 		Host.Reset();
 		GameObject p = Scenes.Make("projector");
@@ -83,7 +83,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void J39_children_meshes_merge_per_material()
+	public void children_meshes_merge_per_material()
 	{
 		Host.Reset();
 		var rock = new Material();
@@ -108,7 +108,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void J40_weapons_fire_along_their_local_z()
+	public void weapons_fire_along_their_local_z()
 	{
 		Play.Level();
 		Transform mount = GameObject.Find("weapon").transform;
@@ -132,7 +132,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void J41_hit_flash_shows_for_a_tenth_of_a_second()
+	public void hit_flash_shows_for_a_tenth_of_a_second()
 	{
 		Play.Level();
 		MeshRenderer flash = Play.Find<MeshRenderer>("dmg");
@@ -143,7 +143,7 @@ public class EffectsTests
 	}
 
 	[Fact]
-	public void J42_item_mall_lays_out_its_screen()
+	public void item_mall_lays_out_its_screen()
 	{
 		Host.Reset();
 		Scenes.Make("UI").AddComponent<UIToolkit>();

@@ -7,7 +7,7 @@ public class EnemyTests
 	static float PlayerHealth { get { return Play.Get<float>(Play.Player, "curHealth"); } }
 
 	[Fact]
-	public void J20_melee_enemies_cost_on_touch_score_on_death_and_time_out()
+	public void melee_enemies_cost_on_touch_score_on_death_and_time_out()
 	{
 		Astrofish fish = Play.Level(4, hard: 1);
 		fish.Score = 100;
@@ -35,7 +35,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void J20_each_kind_costs_its_own_health_and_jellyfish_drift()
+	public void each_kind_costs_its_own_health_and_jellyfish_drift()
 	{
 		Play.Level(4, hard: 1);
 		Scenes.Make("FishTargetOne", "Untagged", null, -50);
@@ -61,7 +61,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void J21_ranged_enemy_keeps_its_distance_fires_and_hurts_on_touch()
+	public void ranged_enemy_keeps_its_distance_fires_and_hurts_on_touch()
 	{
 		Astrofish fish = Play.Level(3, hard: 1);
 		GameObject.Find("NextLoadLevel").active = false;
@@ -122,7 +122,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void J22_boss_wakes_near_the_camera_and_changes_at_each_third()
+	public void boss_wakes_near_the_camera_and_changes_at_each_third()
 	{
 		Astrofish fish = Play.Level(3);
 		RangeMeleeAI boss = Boss(Host.Prefab(Scenes.Make("LevelEnd")));
@@ -168,7 +168,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void J23_dunkleosteus_hurts_what_it_touches_drops_health_and_ends_the_level()
+	public void dunkleosteus_hurts_what_it_touches_drops_health_and_ends_the_level()
 	{
 		Astrofish fish = Play.Level(11, hard: 1);
 		fish.Score = 100;
@@ -200,7 +200,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void J24_dunkleosteus_trigger_sends_its_attack_to_the_boss()
+	public void dunkleosteus_trigger_sends_its_attack_to_the_boss()
 	{
 		Host.Reset();
 		GameObject boss = Scenes.Make("boss", "boss");
@@ -240,7 +240,7 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void J25_mine_explodes_on_any_collision()
+	public void mine_explodes_on_any_collision()
 	{
 		Host.Reset();
 		GameObject mineGo = Scenes.Make("mine");

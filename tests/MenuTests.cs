@@ -9,7 +9,7 @@ public class MenuTests
 	static Animation Tangent { get { return Play.Find<Animation>("tangent"); } }
 
 	[Fact]
-	public void J1_main_menu_plays_its_music_shows_four_buttons_and_fades_in()
+	public void main_menu_plays_its_music_shows_four_buttons_and_fades_in()
 	{
 		Play.Scene(0);
 		Assert.Equal("menuClip", MenuAudio.clip.name);
@@ -32,7 +32,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J1_music_stays_off_when_switched_off()
+	public void music_stays_off_when_switched_off()
 	{
 		Play.Scene(0, ("Player MusicOff", 1));
 		Assert.False(MenuAudio.isPlaying);
@@ -41,7 +41,7 @@ public class MenuTests
 	[Theory]
 	[InlineData(540, 0)]
 	[InlineData(720, 1)]
-	public void J2_new_game_wipes_the_save_asks_the_difficulty_and_loads(float x, int hard)
+	public void new_game_wipes_the_save_asks_the_difficulty_and_loads(float x, int hard)
 	{
 		Play.Scene(0);
 		PlayerPrefs.SetInt("Player Score", 900);
@@ -64,7 +64,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_resume_keeps_the_saved_level_and_loads()
+	public void resume_keeps_the_saved_level_and_loads()
 	{
 		Play.Scene(0);
 		PlayerPrefs.SetInt("Player Level", 6);
@@ -78,7 +78,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_options_flip_music_and_sound_and_apply_closes_them()
+	public void options_flip_music_and_sound_and_apply_closes_them()
 	{
 		Play.Scene(0);
 		Host.Tap(ButtonX, OptionsY);
@@ -101,7 +101,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_exit_hides_its_button_drops_the_banner_and_quits()
+	public void exit_hides_its_button_drops_the_banner_and_quits()
 	{
 		Play.Scene(0);
 		Host.Tap(ButtonX, ExitY);
@@ -115,7 +115,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_loading_tap_loads_the_saved_level()
+	public void loading_tap_loads_the_saved_level()
 	{
 		Play.Scene(1, ("Player Level", 5));
 		Assert.True(Play.Shows("GUI.DrawTexture logo"));
@@ -124,7 +124,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_level_music_loops_unless_switched_off()
+	public void level_music_loops_unless_switched_off()
 	{
 		Play.Level(3);
 		AudioSource music = Play.Find<AudioSource>("levelsound");
@@ -135,7 +135,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J43_tangent_plays_the_press_of_each_button()
+	public void tangent_plays_the_press_of_each_button()
 	{
 		Play.Scene(0);
 		menuTangentControll tangent = Play.Find<menuTangentControll>("tangent");

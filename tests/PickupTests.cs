@@ -4,7 +4,7 @@ using Xunit;
 public class PickupTests
 {
 	[Fact]
-	public void J16_pickups_reach_the_player_and_remove_themselves()
+	public void pickups_reach_the_player_and_remove_themselves()
 	{
 		Astrofish fish = Play.Level(3, hard: 1);
 		Play.Set(fish, "Air", 10f);

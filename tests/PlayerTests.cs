@@ -10,7 +10,7 @@ public class PlayerTests
 	static void Hold(float x, float y, float seconds) { Host.Press(x, y); Host.Run(seconds); Host.Release(); Host.Frame(Play.Step); }
 
 	[Fact]
-	public void J8_level_start_reads_the_save_into_the_hud()
+	public void level_start_reads_the_save_into_the_hud()
 	{
 		Play.Scene(3, ("Player Star", 2), ("Player Score", 120), ("Player Torped", 7), ("Player SoundOff", 1));
 		Assert.True(Play.Shows("text \"120\" at 1125,4"));
@@ -26,7 +26,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J9_flight_forward_joystick_dead_zone_and_gravity()
+	public void flight_forward_joystick_dead_zone_and_gravity()
 	{
 		Astrofish fish = Play.Level();
 		Transform t = fish.transform;
@@ -52,7 +52,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J10_gun_fires_once_per_cooldown_with_mass_ammo_on_top()
+	public void gun_fires_once_per_cooldown_with_mass_ammo_on_top()
 	{
 		Astrofish fish = Play.Level();
 		fish.massGunAmmo = 2;
@@ -67,7 +67,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J11_torpedo_needs_stock_and_cooldown_and_pc_controls_work()
+	public void torpedo_needs_stock_and_cooldown_and_pc_controls_work()
 	{
 		Astrofish fish = Play.Level();
 		Hold(TorpedoX, TorpedoY, 0.5f);
@@ -96,7 +96,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J12_air_drains_then_health_and_damage_broadcasts()
+	public void air_drains_then_health_and_damage_broadcasts()
 	{
 		Astrofish fish = Play.Level(hard: 1);
 		Host.Run(1);
@@ -121,7 +121,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J12_normal_halves_damage_and_armour_refills_health()
+	public void normal_halves_damage_and_armour_refills_health()
 	{
 		Astrofish fish = Play.Level(hard: 0);
 		fish.AddjustCurrentHealth(-20);
@@ -134,7 +134,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J13_score_rules_on_normal_and_hard()
+	public void score_rules_on_normal_and_hard()
 	{
 		Astrofish fish = Play.Level(hard: 0);
 		fish.AddScore(100);
@@ -157,7 +157,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J14_pause_opens_the_shop_buys_and_resumes_or_leaves()
+	public void pause_opens_the_shop_buys_and_resumes_or_leaves()
 	{
 		Astrofish fish = Play.Level();
 		fish.Score = 300;
@@ -192,7 +192,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J14_armour_and_speed_prices_rise_and_stop_at_max()
+	public void armour_and_speed_prices_rise_and_stop_at_max()
 	{
 		Astrofish fish = Play.Level();
 		fish.Score = 100000;
@@ -216,7 +216,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J15_target_blinks_once_affordable_until_paused()
+	public void target_blinks_once_affordable_until_paused()
 	{
 		Astrofish fish = Play.Level();
 		Host.Frame(Play.Step);
@@ -233,7 +233,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J17_jump_pulls_to_its_target_and_the_anim_trigger_gives_control_back()
+	public void jump_pulls_to_its_target_and_the_anim_trigger_gives_control_back()
 	{
 		Astrofish fish = Play.Level();
 		Scenes.Make("JumpAnimOne", "Untagged", null, 20, 10);
@@ -270,7 +270,7 @@ public class PlayerTests
 	[Theory]
 	[InlineData(3, "0_loading")]
 	[InlineData(11, "0_mainmenu")]
-	public void J18_next_level_saves_fades_and_loads(int level, string next)
+	public void next_level_saves_fades_and_loads(int level, string next)
 	{
 		Astrofish fish = Play.Level(level);
 		fish.Score = 40;
@@ -285,7 +285,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J18_a_ranged_enemy_entering_the_exit_takes_200()
+	public void a_ranged_enemy_entering_the_exit_takes_200()
 	{
 		Play.Level();
 		RangeMeleeAI ranged = Play.Ranged(300);
@@ -296,7 +296,7 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void J19_death_explodes_fades_and_reloads_the_level()
+	public void death_explodes_fades_and_reloads_the_level()
 	{
 		Astrofish fish = Play.Level(4);
 		Host.Run(1);

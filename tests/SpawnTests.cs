@@ -6,7 +6,7 @@ public class SpawnTests
 	static int Tagged(string tag) { return GameObject.FindGameObjectsWithTag(tag).Length; }
 
 	[Fact]
-	public void J26_spawner_bounces_and_spawns_each_kind_up_to_its_cap()
+	public void spawner_bounces_and_spawns_each_kind_up_to_its_cap()
 	{
 		Play.Level(6, enemies: true);
 		Play.Player.transform.position = new Vector3(0, 500, 0);
@@ -38,7 +38,7 @@ public class SpawnTests
 	}
 
 	[Fact]
-	public void J26_spawn_only_moves_slowly_and_spawns_nothing()
+	public void spawn_only_moves_slowly_and_spawns_nothing()
 	{
 		Play.Level(4);
 		Play.Spawner.spawnOnly = true;
@@ -56,7 +56,7 @@ public class SpawnTests
 	}
 
 	[Fact]
-	public void J27_static_spawner_stands_still_and_keeps_its_caps()
+	public void static_spawner_stands_still_and_keeps_its_caps()
 	{
 		Host.Reset();
 		GameObject go = Scenes.Make("statick", "Untagged", null, 5, 5);
@@ -85,7 +85,7 @@ public class SpawnTests
 	}
 
 	[Fact]
-	public void J28_trigger_hands_its_intervals_caps_and_boss_to_the_spawner()
+	public void trigger_hands_its_intervals_caps_and_boss_to_the_spawner()
 	{
 		Play.Level(3);
 		DinamikSpawn spawner = Play.Spawner;

@@ -22,7 +22,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J29_boss_death_completes_the_level_once()
+	public void boss_death_completes_the_level_once()
 	{
 		Play.Level(11);
 		Object.Destroy(GameObject.Find("dunkleosteus"));
@@ -34,7 +34,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J30_tractor_death_stops_the_camera_animation_and_opens_the_walls()
+	public void tractor_death_stops_the_camera_animation_and_opens_the_walls()
 	{
 		Host.Reset();
 		GameObject tractor = Scenes.Make("boss_traktor");
@@ -56,7 +56,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J31_wall_trigger_removes_enemies_and_delete_scripts_remove_their_object()
+	public void wall_trigger_removes_enemies_and_delete_scripts_remove_their_object()
 	{
 		Host.Reset();
 		Area("wall", 5).AddComponent<walltrigger>();
@@ -75,7 +75,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J32_water_area_turns_gravity_and_drag()
+	public void water_area_turns_gravity_and_drag()
 	{
 		Host.Reset();
 		Area("water", 10).AddComponent<underwater>();
@@ -94,7 +94,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J33_final_score_counts_up_then_returns_to_the_menu()
+	public void final_score_counts_up_then_returns_to_the_menu()
 	{
 		Play.Scene(1, ("Player Level", 12), ("Player ScoreAll", 5000));
 		Host.Tap(100, 100);
@@ -125,7 +125,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J34_waypoint_mover_follows_its_path_stops_and_times_out()
+	public void waypoint_mover_follows_its_path_stops_and_times_out()
 	{
 		Host.Reset();
 		waypoint w = Mover(0, 0, new Vector3(5, 0, 0), false);
@@ -145,7 +145,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J34_boss_waypoint_waits_for_the_camera_then_moves_at_ten_times_its_speed()
+	public void boss_waypoint_waits_for_the_camera_then_moves_at_ten_times_its_speed()
 	{
 		Host.Reset();
 		Scenes.Make("Main Camera", "MainCamera");
@@ -165,7 +165,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void J35_start_pad_speeds_up_its_follower_once()
+	public void start_pad_speeds_up_its_follower_once()
 	{
 		Host.Reset();
 		SeekSteer follower = Scenes.Make("follower").AddComponent<SeekSteer>();
