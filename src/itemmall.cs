@@ -25,7 +25,7 @@ public class itemmall : MonoBehaviour {
 		// Negative spacing makes the three upgrade buttons overlap by 20 pixels.
 		var topBtnContaner = new UIHorizontalLayout(-20);
 		topBtnContaner.addChild(armorBtn, torpedoBtn, speedBtn);
-		topBtnContaner.pixelsFromTopLeft(Screen.height/2+-104, Screen.width/2-281);
+		topBtnContaner.pixelsFromTopLeft(Screen.height/2-104, Screen.width/2-281);
 		
 		var bottomBtnContaner = new UIHorizontalLayout(25);
 		bottomBtnContaner.addChild(exitBtn, resumeBtn);
